@@ -56,8 +56,8 @@ public class Setup : MonoBehaviour {
 		// Create the monster
 		Monster instance = Instantiate( m_monsterPrefab );
         Vector3 center = m_spawningCenterAnchor != null ? m_spawningCenterAnchor.position : Vector3.zero;
-        // The random Y value becomes the Z coordinate, and the height is always 1.5.
-        instance.transform.position = new Vector3( monsterSpawnX, 1.5f, monsterSpawnY );
+        // Placed from the center: the random Y value becomes the Z offset, and the height is 1.5.
+        instance.transform.position = center + new Vector3( monsterSpawnX, 1.5f, monsterSpawnY );
 		instance.name = "Monster";
 	}
 

@@ -17,7 +17,6 @@ public class GameTests {
 		Application.loadedLevel = null;
 		Console.SetOut(output);
 		(setup, player, board) = Play.Build();
-		Play.Send("Start");
 	}
 
 	private GameObject[] Monsters() => GameObject.scene.Where(o => o.CompareTag("Monster")).ToArray();
@@ -43,6 +42,7 @@ public class GameTests {
 
 	[Fact]
 	public void PlayerDiesOnlyOnTouchingAMonsterWhenItCan() {
+		Play.Frame();
 		player.transform.position = Monsters()[0].transform.position;
 		Play.Set(player, "m_playerCanDie", false);
 		Play.Frame();
@@ -65,6 +65,8 @@ public class GameTests {
 
 	[Fact]
 	public void SetupSpawnsMonstersAwayFromTheCenter() {
+		Play.Set(setup, "m_spawningCenterAnchor", new Transform { position = new Vector3(300, 0, 0) });
+		Play.Send("Start");
 		Play.Frame();
 		Play.Frame();
 		Assert.Equal(2, Monsters().Length);
@@ -75,7 +77,7 @@ public class GameTests {
 			var p = o.transform.position;
 			Assert.Equal("Monster", o.name);
 			Assert.Equal(1.5f, p.y);
-			Assert.All(new[] { p.x, p.z }, v => Assert.True(v >= -100 && v <= -50 || v > 0 && v <= 100));
+			Assert.All(new[] { p.x - 300, p.z }, v => Assert.True(v >= -100 && v <= -50 || v > 0 && v <= 100));
 		}
 	}
 
