@@ -62,14 +62,14 @@ public class Setup : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Values closer to zero than half the range are pushed to the positive side. With a range of
-    /// 100 and a limit of 50, -20 becomes 30 and 10 becomes 60, and the result stays within the
+    /// Values closer to zero than half the range are pushed away from zero. With a range of
+    /// 100 and a limit of 50, -20 becomes -70 and 10 becomes 60, and the result stays within the
     /// range.
     /// </summary>
     private float ConstrainAwayFromCenter(float _monster_spawn_value, float _value_range) {
         float limit = _value_range * 0.5f;
         if (Mathf.Abs(_monster_spawn_value) < limit) {
-            _monster_spawn_value += limit;
+            _monster_spawn_value += _monster_spawn_value < 0 ? -limit : limit;
         }
 
         return _monster_spawn_value;

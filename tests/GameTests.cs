@@ -77,7 +77,7 @@ public class GameTests {
 			var p = o.transform.position;
 			Assert.Equal("Monster", o.name);
 			Assert.Equal(1.5f, p.y);
-			Assert.All(new[] { p.x - 300, p.z }, v => Assert.True(v >= -100 && v <= -50 || v > 0 && v <= 100));
+			Assert.All(new[] { p.x - 300, p.z }, v => Assert.True(Math.Abs(v) is >= 50 and <= 100));
 		}
 	}
 
