@@ -28,7 +28,7 @@ public class Player : MonoBehaviour {
     private void Update () {
         // Input is read only while the game runs, so a time scale of zero freezes the player.
         if(!Mathf.Approximately(Time.timeScale,0f)) {
-            float movement_tmp = playerspeed * Time.deltaTime;
+            float movement = playerspeed * Time.deltaTime;
             Vector3 direction = Vector3.zero;
 
             //Player WASD key controls
@@ -46,7 +46,7 @@ public class Player : MonoBehaviour {
 
             // The controller must do the moving so that collisions happen and
             // OnControllerColliderHit is raised.
-            m_controller.Move (direction * movement_tmp);
+            m_controller.Move (direction * movement);
 
         }
   }
