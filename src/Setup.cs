@@ -66,13 +66,13 @@ public class Setup : MonoBehaviour {
     /// 100 and a limit of 50, -20 becomes -70 and 10 becomes 60, and the result stays within the
     /// range.
     /// </summary>
-    private float ConstrainAwayFromCenter(float _monster_spawn_value, float _value_range) {
-        float limit = _value_range * 0.5f;
-        if (Mathf.Abs(_monster_spawn_value) < limit) {
-            _monster_spawn_value += _monster_spawn_value < 0 ? -limit : limit;
+    private float ConstrainAwayFromCenter(float spawnValue, float range) {
+        float limit = range * 0.5f;
+        if (Mathf.Abs(spawnValue) < limit) {
+            spawnValue += spawnValue < 0 ? -limit : limit;
         }
 
-        return _monster_spawn_value;
+        return spawnValue;
     }
 
   private void UpdateScore() {
